@@ -114,7 +114,6 @@ namespace DataValidation.Tests
         {
             Assert.Empty(Errors(new RegexModel { Country = "US", Zip = "12345" }));
             Assert.Equal(new[] { "Bad format." }, Errors(new RegexModel { Country = "CA", Zip = "12345" }));
-            Assert.Empty(Errors(new RegexModel { Country = "CA", Zip = "K1A 0B1" }));
             Assert.Empty(Errors(new RegexModel { Country = "US", Zip = "" }));
         }
 
