@@ -1,4 +1,4 @@
-using System.Collections.Generic;
+using System.Collections.Concurrent;
 using System.Text.RegularExpressions;
 
 namespace DataValidation
@@ -9,19 +9,19 @@ namespace DataValidation
     public class RegexObjectStorage
     {
         private static object lockObject = new object();
-        private static Dictionary<string, Regex> regexDictionary = new Dictionary<string, Regex>();
+        private static ConcurrentDictionary<string, Regex> regexDictionary = new ConcurrentDictionary<string, Regex>();
 
         public static Regex GetRegexObject(string pattern)
         {
-            // Lookup outside the lock keeps the common hit path lock-free; the second check inside
-            // the lock stops two threads adding the same key, which would throw.
+            // A ConcurrentDictionary keeps the lock-free lookup safe while another thread adds; the
+            // second check inside the lock stops two threads building a Regex for the same key.
             if (!regexDictionary.ContainsKey(pattern))
             {
                 lock (lockObject)
                 {
                     if (!regexDictionary.ContainsKey(pattern))
                     {
-                        regexDictionary.Add(pattern, new Regex(pattern));
+                        regexDictionary.TryAdd(pattern, new Regex(pattern));
                     }
                 }
             }
