@@ -23,7 +23,7 @@ namespace DataValidation.ValidationAttributes
 
             if (!string.IsNullOrWhiteSpace(stringValue))
             {
-                if (!stringValue.StartsWith("http", StringComparison.OrdinalIgnoreCase))
+                if (!stringValue.StartsWith("http://", StringComparison.OrdinalIgnoreCase) && !stringValue.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
                 {
                     stringValue = "http://" + stringValue;
                 }
