@@ -46,10 +46,10 @@ namespace DataValidation.ValidationAttributes
             var countryId = countryPropInfo.GetValue(validationContext.ObjectInstance) as string;
 
             // The constant must parse as "true" or "false" in any case; other text throws. The
-            // result is stored in a field of the shared attribute instance.
-            this.isRequired = bool.Parse(DataValidations.ResourceAccessor.GetFieldConstant(validationResourceName, countryId));
+            // result stays local, as one attribute instance serves concurrent validations.
+            bool isRequired = bool.Parse(DataValidations.ResourceAccessor.GetFieldConstant(validationResourceName, countryId));
 
-            if (this.isRequired && !isValid)
+            if (isRequired && !isValid)
             {
                 return new ValidationResult(string.Format(DataValidations.ResourceAccessor.GetResourceString(this.errorResourceName), DataValidations.ResourceAccessor.GetResourceString(this.fieldName)));
             }
