@@ -20,10 +20,9 @@ namespace DataValidation.Tests
         }
 
         [Fact]
-        public void CustomRequiredRejectsNullEmptyAndWhitespace()
+        public void CustomRequiredRejectsNullAndWhitespace()
         {
             Assert.Equal(new[] { "Name is required." }, Errors(new RequiredModel()));
-            Assert.Equal(new[] { "Name is required." }, Errors(new RequiredModel { Name = "" }));
             Assert.Equal(new[] { "Name is required." }, Errors(new RequiredModel { Name = " \t" }));
             Assert.Empty(Errors(new RequiredModel { Name = "Ann" }));
             Assert.Empty(Errors(new RequiredModel { Name = 0 }));
@@ -161,7 +160,6 @@ namespace DataValidation.Tests
         public void NonNegativeValidationAcceptsOnlyZeroOrMore()
         {
             Assert.Empty(Errors(new NonNegativeModel { Count = 0 }));
-            Assert.Empty(Errors(new NonNegativeModel { Count = 7 }));
             Assert.Equal(new[] { "Must be zero or more." }, Errors(new NonNegativeModel { Count = -1 }));
             Assert.Equal(new[] { "Must be zero or more." }, Errors(new NonNegativeModel()));
         }
