@@ -32,17 +32,17 @@ namespace DataValidation.ValidationAttributes
             var countryId = countryPropInfo.GetValue(validationContext.ObjectInstance) as string;
 
             var dependingProperty = validationContext.ObjectType.GetTypeInfo().GetDeclaredProperty(dependentProperty);
-            var depedentPropertyValue = dependingProperty.GetValue(validationContext.ObjectInstance) as string;
+            var dependentPropertyValue = dependingProperty.GetValue(validationContext.ObjectInstance) as string;
 
             string stringValue = value as string;
             // Null values count as empty, so a missing partner value adds nothing to the length.
-            depedentPropertyValue = depedentPropertyValue ?? string.Empty;
+            dependentPropertyValue = dependentPropertyValue ?? string.Empty;
             stringValue = stringValue ?? string.Empty;
             // The limit resource must parse as an integer. For example, "Ab" plus "Cde" gives 5,
             // which fails against a limit of 4.
             var maxLength = int.Parse(DataValidations.ResourceAccessor.GetFieldConstant(this.maxLengthResource, countryId));
 
-            if (!DataValidations.Validator.MaxLengthValidator(stringValue + depedentPropertyValue, maxLength))
+            if (!DataValidations.Validator.MaxLengthValidator(stringValue + dependentPropertyValue, maxLength))
             {
                 // The format string receives the limit as argument {0}.
                 return new ValidationResult(string.Format(DataValidations.ResourceAccessor.GetResourceString(this.errorMessageResource), maxLength));
